@@ -1,0 +1,1 @@
+CREATE TABLE Student (Name TEXT, Age TEXT, Address TEXT);
