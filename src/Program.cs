@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Unity;
@@ -25,7 +24,7 @@ namespace RepositoryPattern
                 var accessor = container.Resolve<DataAccessor<Student>>("StudentGetall");
 
                 IStudentRepository stuRepo = new StudentRepository(accessor);
-                List<Student> stuList = stuRepo.GetAll().ToList();
+                stuRepo.GetAll().ToList();
             }
             catch (Exception)
             {
@@ -47,7 +46,7 @@ namespace RepositoryPattern
                 
                 // A plain Repository suffices here because only Insert is needed.
                 IRepository<Student> stuRepo = new Repository<Student>(accessor);
-                var ss = stuRepo.Insert(s);
+                stuRepo.Insert(s);
             }
             catch (Exception)
             {
